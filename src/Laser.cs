@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Laser : MonoBehaviour
+{
+    [SerializeField] private Explosion explosion;
+    private float timer;
+
+    // Start is called before the first frame update
+    private void Start()
+    {
+        Player player = FindObjectOfType<Player>();
+        Game game = FindObjectOfType<Game>();
+        transform.position = player.transform.position + new Vector3(Random.Range(-1, 1), Random.Range(-1, 1));
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+        timer += Time.deltaTime;
+        if (timer >= 3)
+        {
+            Instantiate(explosion, transform.position, transform.rotation);
+            Destroy(gameObject);
+        }
+    }
+}
