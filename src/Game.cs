@@ -22,12 +22,12 @@ public class Game : MonoBehaviour
     void Start()
     {
         Cursor.visible = false;
-        // Adds the absolute corner coordinates on each axis, so corners at (-8,-4) and (8,4) give
-        // a size of (16,8).
+        // Takes the min corner from the max corner on each axis, so corners at (2,2) and (10,6) give
+        // a size of (8,4).
         this.size = new Vector2
         (
-            Mathf.Abs(this.min.position.x) + Mathf.Abs(this.max.position.x),
-            Mathf.Abs(this.min.position.y) + Mathf.Abs(this.max.position.y)
+            this.max.position.x - this.min.position.x,
+            this.max.position.y - this.min.position.y
         );
     }
 
@@ -58,13 +58,13 @@ public class Game : MonoBehaviour
             {
                 if (this.minutes > 0)
                 {
-                    this.seconds += 60 - value;
+                    this.seconds = 60 + value;
                     this.minutes--;
                 }
                 else
                     this.seconds = 0;
             }
-            else if (value > 0)
+            else if (value >= 0)
             {
                 // Moves each whole minute out of value: 150 gives tmp 2.5, so two passes add two
                 // minutes and leave 30 seconds.
