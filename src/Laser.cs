@@ -10,7 +10,7 @@ public class Laser : MonoBehaviour
     {
         Player player = FindObjectOfType<Player>();
         Game game = FindObjectOfType<Game>();
-        transform.position = player.transform.position + new Vector3(Random.Range(-1, 1), Random.Range(-1, 1));
+        transform.position = player.transform.position + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f));
     }
 
     // Update is called once per frame

@@ -102,7 +102,7 @@ public class Target : MonoBehaviour
     {
         status = STATUS.HAT;
         GetComponentInChildren<SpriteRenderer>().color = Color.red;
-        player.RemoveStrength(1);
+        player.RemoveStrength(weight);
     }
 
     public void Die_()
@@ -111,7 +111,7 @@ public class Target : MonoBehaviour
         {
             if (status.Equals(STATUS.FOLLOWING))
             {
-                player.RemoveStrength(1);
+                player.RemoveStrength(weight);
             }
             GetComponentInChildren<SpriteRenderer>().color = Color.yellow;
             if (!status.Equals(STATUS.FOLLOWING) || !status.Equals(STATUS.HAT))

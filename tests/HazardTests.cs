@@ -53,12 +53,14 @@ public class HazardTests
         Target follower = GameScene.Target(GameScene.At(1, 0)), waiting = GameScene.Target(GameScene.At(3, 0));
         HatGuy hatGuy = GameScene.HatGuy(GameScene.At(3, 1));
         Dog dog = GameScene.Dog(GameScene.At(2.5f, -1));
+        Host.Set(player, "initialStrength", 2);
+        follower.Weight = 2;
         Host.Frame();
-        Assert.Equal(2, player.Strength);
+        Assert.Equal(4, player.Strength);
 
         GameScene.Explosion(GameScene.At(2.5f, 0));
         Host.Frame();
         Assert.Equal(new[] { false, false, false, false }, new[] { (bool)follower, waiting, hatGuy, dog });
-        Assert.Equal(1, player.Strength);
+        Assert.Equal(2, player.Strength);
     }
 }

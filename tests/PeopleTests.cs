@@ -49,6 +49,8 @@ public class PeopleTests
         Target waiting = GameScene.Target(GameScene.At(10, 0));
         HatGuy hatGuy = GameScene.HatGuy(GameScene.At(10, 5));
         Host.Set(hatGuy, "maxFollowers", 1);
+        Host.Set(player, "initialStrength", 2);
+        first.Weight = 2;
         Host.Frame();
         Assert.True(hatGuy.transform.position.x > 10);
 
@@ -60,7 +62,7 @@ public class PeopleTests
         hatGuy.transform.position = first.transform.position;
         Host.Frame();
         Assert.Equal((STATUS.HAT, Color.red), (first.Status, first.GetComponent<SpriteRenderer>().color));
-        Assert.Equal(2, player.Strength);
+        Assert.Equal(3, player.Strength);
 
         hatGuy.transform.position = second.transform.position;
         Host.Frame();
