@@ -9,7 +9,6 @@ public class Laser : MonoBehaviour
     private void Start()
     {
         Player player = FindObjectOfType<Player>();
-        Game game = FindObjectOfType<Game>();
         transform.position = player.transform.position + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f));
     }
 
